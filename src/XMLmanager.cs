@@ -132,6 +132,7 @@ public class XMLmanager : MonoBehaviour
                             Debug.Log("locked:" + xl2.InnerText);
                             if (xl2.InnerText == "1")
                             {
+                                Group.GetChild(i).GetComponent<Button>().interactable = false;
                             }
                         }
                         if (xl2.Name == "level")

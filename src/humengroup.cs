@@ -62,8 +62,7 @@ public class humengroup : MonoBehaviour
         }
         else
         {
-            // Unlike the left branch, 'v' is not converted to 'ü' here.
-            transform.GetChild(0).GetChild(0).GetComponent<Text>().text = manager3.instance.database[manager3.instance.index];
+            transform.GetChild(0).GetChild(0).GetComponent<Text>().text = manager3.instance.database[manager3.instance.index].Replace('v', 'ü');
             while (Mathf.Abs(transform.GetChild(1).position.x - pos2.x) > 1f)
             {
                 transform.GetChild(1).position = Vector3.Lerp(transform.GetChild(1).position, pos2, 0.08f);

@@ -87,6 +87,7 @@ public class manager1 : MonoBehaviour
     }
     public void adddz(int num)
     {
+        XMLmanager.instance.changedz(num);
     }
     void Update()
     {

@@ -45,7 +45,7 @@ public class over1 : MonoBehaviour
         else if (dznum < 70)
         {
             left.sprite = Resources.Load<Sprite>("结束界面/左2");
-            right.sprite = Resources.Load<Sprite>("结束界面/右3");
+            right.sprite = Resources.Load<Sprite>("结束界面/右2");
         }
         else if (dznum < 80)
         {

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 
 /// <summary>
-/// The button listener is attached, but share has no body, so clicking does nothing.
+/// Share button: each click saves a screen capture in persistentDataPath.
 /// </summary>
 public class sharebtn : MonoBehaviour
 {
@@ -16,6 +16,7 @@ public class sharebtn : MonoBehaviour
     }
     void share()
     {
+        StartCoroutine(XMLmanager.instance.GetCapture());
     }
 
     // Update is called once per frame

@@ -83,11 +83,11 @@ public class writemanager : MonoBehaviour
         {
             for (int j = 0; j < paint.GetComponent<Image>().sprite.texture.height; j++)
             {
-                // Color components above 1 are clamped to 1, so this is opaque white; without
-                // Apply the change is not uploaded.
+                // Color components above 1 are clamped to 1, so this is opaque white.
                 paint.GetComponent<Image>().sprite.texture.SetPixel(i, j, new Color(255f, 255f, 255f, 147f));
             }
         }
+        paint.GetComponent<Image>().sprite.texture.Apply();
         win = false;
         checkover = false;
         Recover();
