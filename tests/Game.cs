@@ -56,6 +56,19 @@ static class Game
         Frames(1);
     }
 
+    // A's trigger meets B's collider, then one frame.
+    public static void Touch(string trigger, string other, string phase)
+    {
+        Engine.Trigger(Find(trigger), Find(other), phase);
+        Frames(1);
+    }
+
+    public static void Key(KeyCode key)
+    {
+        Input.keys.Add(key);
+        Frames(1);
+    }
+
     public static string SavedPath => Application.persistentDataPath + "/info.xml";
 
     public static string Saved(string path)
