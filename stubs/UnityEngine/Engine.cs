@@ -355,6 +355,7 @@ namespace UnityEngine
 
     public static class Application
     {
+        // host side: settable.
         public static RuntimePlatform platform = RuntimePlatform.WindowsPlayer;
         static string persistent = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "pinyin");
 
@@ -365,6 +366,7 @@ namespace UnityEngine
                 Directory.CreateDirectory(persistent);
                 return persistent;
             }
+            // host side
             set => persistent = value;
         }
 
@@ -403,7 +405,7 @@ namespace UnityEngine
         Escape
     }
 
-    // Set host side; each input lasts one frame.
+    // host side: set by the host; each input lasts one frame.
     public static class Input
     {
         public static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
@@ -424,6 +426,7 @@ namespace UnityEngine
         }
     }
 
+    // host side: settable.
     public static class Screen
     {
         public static int width = 800, height = 600;
