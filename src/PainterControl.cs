@@ -70,12 +70,12 @@ public class PainterControl : MonoBehaviour
                 int x = (int)Mathf.Lerp(AllPoints[i].x * texture.width, AllPoints[i - 1].x * texture.width, j / 100f);
                 int y = (int)Mathf.Lerp(AllPoints[i].y * texture.height, AllPoints[i - 1].y * texture.height, j / 100f);
                 // Each stamp is a filled disc of radius 35 px; pixels outside the texture are
-                // passed to SetPixel unchecked.
+                // skipped.
                 for (int x1 = -35; x1 < 35; x1++)
                 {
                     for (int y1 = -35; y1 < 35; y1++)
                     {
-                        if (x1 * x1 + y1 * y1 <= 35 * 35)
+                        if (x1 * x1 + y1 * y1 <= 35 * 35 && x + x1 >= 0 && x + x1 < texture.width && y + y1 >= 0 && y + y1 < texture.height)
                         {
                             texture.SetPixel(x + x1, y + y1, mycolor);
                         }

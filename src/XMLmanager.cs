@@ -269,6 +269,7 @@ public class XMLmanager : MonoBehaviour
         tex.ReadPixels(new Rect(0, 0, width, height), 0, 0, true);
         byte[] imagebytes = tex.EncodeToPNG();
         tex.Compress(false);
+        Destroy(tex);
         Debug.Log("Application.dataPath=" + Application.dataPath);
         File.WriteAllBytes(Application.persistentDataPath + @"/" + "screencapture" + shotid + ".png", imagebytes);
         while (!File.Exists(Application.persistentDataPath + @"/" + "screencapture" + shotid + ".png"))

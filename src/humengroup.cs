@@ -56,6 +56,8 @@ public class humengroup : MonoBehaviour
                 transform.GetChild(2).position = Vector3.Lerp(transform.GetChild(2).position, pos1, 0.08f);
                 yield return 0;
             }
+            transform.GetChild(1).position = pos0;
+            transform.GetChild(2).position = pos1;
 
             transform.GetChild(0).position = pos2;
             transform.GetChild(0).SetSiblingIndex(2);
@@ -69,6 +71,8 @@ public class humengroup : MonoBehaviour
                 transform.GetChild(0).position = Vector3.Lerp(transform.GetChild(0).position, pos1, 0.08f);
                 yield return 0;
             }
+            transform.GetChild(1).position = pos2;
+            transform.GetChild(0).position = pos1;
             transform.GetChild(2).position = pos0;
             transform.GetChild(2).SetSiblingIndex(0);
 

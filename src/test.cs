@@ -7,6 +7,7 @@ using UnityEngine.AI;
 public class test : MonoBehaviour
 {
     public Transform target;
+    int inside;
     // Start is called before the first frame update
     void Start()
     {
@@ -20,13 +21,13 @@ public class test : MonoBehaviour
 
     private void OnTriggerEnter(Collider c)
     {
-        // Any collider stops the agent, and any exit resumes it, even if another collider remains
-        // inside.
+        // Any collider stops the agent; it resumes once the last one has left.
+        inside++;
         GetComponent<NavMeshAgent>().isStopped = true;
     }
 
     private void OnTriggerExit(Collider c)
     {
-        GetComponent<NavMeshAgent>().isStopped = false;
+        GetComponent<NavMeshAgent>().isStopped = --inside > 0;
     }
 }

@@ -71,6 +71,9 @@ public class LessonTests
         Press(650, 100);
         Assert.Equal(0, Drawn(600, 100).r);
         Assert.Equal(0.95f, Drawn(500, 200).r);
+        Press(790, 100);
+        Assert.Equal(0, Drawn(799, 100).r);
+        Assert.Equal(0.95f, Drawn(10, 100).r);
     }
 
     [Fact]
