@@ -114,31 +114,31 @@ public class XMLmanager : MonoBehaviour
             xmlDoc.Load(filepath);
             // Expects an info root whose children are dz or mode elements holding locked and
             // level.
-            XmlNodeList bookList = xmlDoc.SelectSingleNode("info").ChildNodes;
-            foreach (XmlElement xl1 in bookList)
+            XmlNodeList infoNodes = xmlDoc.SelectSingleNode("info").ChildNodes;
+            foreach (XmlElement node in infoNodes)
             {
-                if (xl1.Name == "dz")
+                if (node.Name == "dz")
                 {
                     // Throws if dz text is not an integer.
-                    dznum = System.Int32.Parse(xl1.InnerText);
+                    dznum = int.Parse(node.InnerText);
                     StartCoroutine(createdz(dznum));
                 }
                 else
                 {
-                    foreach (XmlElement xl2 in xl1.ChildNodes)
+                    foreach (XmlElement field in node.ChildNodes)
                     {
-                        if (xl2.Name == "locked")
+                        if (field.Name == "locked")
                         {
-                            Debug.Log("locked:" + xl2.InnerText);
-                            if (xl2.InnerText == "1")
+                            Debug.Log("locked:" + field.InnerText);
+                            if (field.InnerText == "1")
                             {
                                 Group.GetChild(i).GetComponent<Button>().interactable = false;
                             }
                         }
-                        if (xl2.Name == "level")
+                        if (field.Name == "level")
                         {
                             // A fourth level element would overflow the three slots and throw.
-                            levelnumlist[i] = xl2.InnerText;
+                            levelnumlist[i] = field.InnerText;
                             i++;
                         }
                     }
@@ -174,18 +174,18 @@ public class XMLmanager : MonoBehaviour
             XmlDocument xmlDoc = new XmlDocument();
             xmlDoc.XmlResolver = null;
             xmlDoc.Load(filepath);
-            XmlNodeList bookList = xmlDoc.SelectSingleNode("info").ChildNodes;
-            foreach (XmlElement xl1 in bookList)
+            XmlNodeList infoNodes = xmlDoc.SelectSingleNode("info").ChildNodes;
+            foreach (XmlElement node in infoNodes)
             {
-                if (xl1.Name == "dz")
+                if (node.Name == "dz")
                 {
                     if (add)
                     {
-                        xl1.InnerText = dznum.ToString();
+                        node.InnerText = dznum.ToString();
                     }
                     else
                     {
-                        xl1.InnerText = "0";
+                        node.InnerText = "0";
                         dznum = 0;
                     }
                 }
@@ -219,34 +219,34 @@ public class XMLmanager : MonoBehaviour
             XmlDocument xmlDoc = new XmlDocument();
             xmlDoc.XmlResolver = null;
             xmlDoc.Load(filepath);
-            XmlNodeList bookList = xmlDoc.SelectSingleNode("info").ChildNodes;
-            foreach (XmlElement xl1 in bookList)
+            XmlNodeList infoNodes = xmlDoc.SelectSingleNode("info").ChildNodes;
+            foreach (XmlElement node in infoNodes)
             {
-                if (xl1.Name == "mode")
+                if (node.Name == "mode")
                 {
-                    if (xl1.GetAttribute("id") == mode.ToString())
+                    if (node.GetAttribute("id") == mode.ToString())
                     {
-                        foreach (XmlElement xl2 in xl1.ChildNodes)
+                        foreach (XmlElement field in node.ChildNodes)
                         {
                             {
-                                if (xl2.Name == "level")
+                                if (field.Name == "level")
                                 {
                                     Debug.Log("name = level");
-                                    xl2.InnerText = levelnumlist[mode];
-                                    Debug.Log("x1.innertext=" + xl2.InnerText);
+                                    field.InnerText = levelnumlist[mode];
+                                    Debug.Log("x1.innertext=" + field.InnerText);
                                     Debug.Log("levelnumlist" + levelnumlist[mode]);
                                 }
                             }
                         }
                     }
                     // Unlocking applies only when locked is 0 and targets the next mode id.
-                    if (xl1.GetAttribute("id") == (mode + 1).ToString() && locked == 0)
+                    if (node.GetAttribute("id") == (mode + 1).ToString() && locked == 0)
                     {
-                        foreach (XmlElement xl2 in xl1.ChildNodes)
+                        foreach (XmlElement field in node.ChildNodes)
                         {
-                            if (xl2.Name == "locked")
+                            if (field.Name == "locked")
                             {
-                                xl2.InnerText = locked.ToString();
+                                field.InnerText = locked.ToString();
                             }
                         }
                     }
