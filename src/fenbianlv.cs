@@ -9,20 +9,20 @@ public class fenbianlv : MonoBehaviour
     // Use this for initialization
     private void Awake()
     {
-        float _standardV = 800f;
-        float _standardH = 600f;
-        float _orignalV = 0f;
-        float _orignalH = 0f;
+        float _standardWidth = 800f;
+        float _standardHeight = 600f;
+        float _screenWidth = 0f;
+        float _screenHeight = 0f;
         float _matchRate = 0f;
-        _orignalV = Screen.width;
-        _orignalH = Screen.height;
-        float _standardRate = _standardV / _standardH;
-        float _orignalRate = _orignalV / _orignalH;
+        _screenWidth = Screen.width;
+        _screenHeight = Screen.height;
+        float _standardRate = _standardWidth / _standardHeight;
+        float _screenRate = _screenWidth / _screenHeight;
         // Match rate is set only for screens narrower than 4:3; e.g. 1080x1920 gives 0.5625 <
         // 1.333.
-        if (_orignalRate < _standardRate)
+        if (_screenRate < _standardRate)
         {
-            _matchRate = _standardRate / _orignalRate;
+            _matchRate = _standardRate / _screenRate;
         }
         CanvasScaler scaler = transform.GetComponent<CanvasScaler>();
         // Zero means the screen is at least 4:3 wide, so scaling follows height (1); narrower

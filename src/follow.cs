@@ -6,17 +6,17 @@ using UnityEngine;
 public class follow : MonoBehaviour {
 
     public Transform target;
-    private Vector3 qq;
+    private Vector3 offset;
 	void Start ()
     {
-        qq = target.position-transform.position;
+        offset = target.position-transform.position;
     }
 	
 	// Update is called once per frame
 	void Update () {
         if (target != null)
         {
-            transform.position =target.position - qq;
+            transform.position =target.position - offset;
         }
     }
 }

@@ -42,10 +42,10 @@ public class humengroup : MonoBehaviour
             transform.GetChild(2).GetChild(0).GetComponent<Text>().text = manager3.instance.database[manager3.instance.index];
             if (transform.GetChild(2).GetChild(0).GetComponent<Text>().text.Contains("v"))
             {
-                StringBuilder sb2 = new StringBuilder(transform.GetChild(2).GetChild(0).GetComponent<Text>().text);
-                sb2.Replace('v', 'ü');
-                transform.GetChild(2).GetChild(0).GetComponent<Text>().text = sb2.ToString();
-                Debug.Log("test:" + sb2);
+                StringBuilder sb = new StringBuilder(transform.GetChild(2).GetChild(0).GetComponent<Text>().text);
+                sb.Replace('v', 'ü');
+                transform.GetChild(2).GetChild(0).GetComponent<Text>().text = sb.ToString();
+                Debug.Log("test:" + sb);
             }
             // Eases by 8% a frame until within 1 unit, then moves the leftover card to the far
             // side and reorders siblings so indices stay left-centre-right.
