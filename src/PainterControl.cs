@@ -45,8 +45,7 @@ public class PainterControl : MonoBehaviour
         if (Input.GetMouseButton(0))
         {
             // Viewport coordinates are 0..1, scaled by texture size below.
-            var temp = (Vector2)Camera.main.ScreenToViewportPoint(Input.mousePosition);
-            AllPoints.Add(temp);
+            AllPoints.Add((Vector2)Camera.main.ScreenToViewportPoint(Input.mousePosition));
             GenerateTexture();
 
         }

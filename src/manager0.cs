@@ -13,7 +13,7 @@ public class manager0 : MonoBehaviour
     {
         if (XMLmanager.instance == null)
         {
-            GameObject XMLmake = Instantiate(XML);
+            Instantiate(XML);
         }
     }
     void Start()

@@ -74,10 +74,10 @@ public class manager1 : MonoBehaviour
     {
         for (int i = 0; i < 20; i++)
         {
-            Vector3 temp = game2lettergroup.GetChild(0).transform.position;
+            Vector3 temp = game2lettergroup.GetChild(0).position;
             int num = Random.Range(0, 6);
-            game2lettergroup.GetChild(0).transform.position = game2lettergroup.GetChild(num).transform.position;
-            game2lettergroup.GetChild(num).transform.position = temp;
+            game2lettergroup.GetChild(0).position = game2lettergroup.GetChild(num).position;
+            game2lettergroup.GetChild(num).position = temp;
         }
     }
     IEnumerator changeaudio()

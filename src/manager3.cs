@@ -66,7 +66,7 @@ public class manager3 : MonoBehaviour
         playbtn.onClick.AddListener(play);
         // Assumes database holds at least one entry; clips load by name from Resources under
         // audio/game3.
-        myaudio.clip = (AudioClip)Resources.Load<AudioClip>("audio/game3/" + database[index]);
+        myaudio.clip = Resources.Load<AudioClip>("audio/game3/" + database[index]);
     }
 
     void befor()
@@ -141,7 +141,7 @@ public class manager3 : MonoBehaviour
                     index = 46;
                 }
             }
-            myaudio.clip = (AudioClip)Resources.Load<AudioClip>("audio/game3/" + database[index]);
+            myaudio.clip = Resources.Load<AudioClip>("audio/game3/" + database[index]);
             myhumengroup.change(left);
         }
 
